@@ -1,0 +1,7 @@
+namespace WordSlide.Animation.Interpolators
+{
+    interface IInterpolator
+    {
+        float GetProgress(float linearProgress); 
+    }
+}

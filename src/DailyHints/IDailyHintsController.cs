@@ -1,0 +1,8 @@
+namespace WordSlide.DailyHints
+{
+    interface IDailyHintsController
+    {
+        void ActionViewPressed();
+        void ItemSelected(DailyHintsItemView view);
+    }
+}

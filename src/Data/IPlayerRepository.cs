@@ -1,0 +1,9 @@
+namespace WordSlide.Data
+{
+    interface IPlayerRepository
+    {
+        Player GetPlayer();
+
+        void SavePlayer(Player player);
+    }
+}

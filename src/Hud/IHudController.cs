@@ -1,0 +1,7 @@
+namespace WordSlide.Hud
+{
+    interface IHudController
+    {
+        void GoBack();
+    }
+}

@@ -1,0 +1,43 @@
+using Android.Content;
+using Android.Graphics;
+using Android.Util;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using WordSlide.Analytics;
+using WordSlide.Content;
+using WordSlide.Utils;
+using static WordSlide.Utils.DrawingUtils;
+
+namespace WordSlide
+{
+    namespace Hud
+    {
+        /// <summary>
+        /// HUD text button that leaves for Griddition.
+        /// </summary>
+        internal class HudGridditionView : HudComponentView
+        {
+            public HudGridditionView(float fill, PanelPosition panelPos) : base(fill, panelPos)
+            {
+
+            }
+
+            internal override void ViewTouched()
+            {
+                base.ViewTouched();
+
+                GameRoot.Instance.Platform.GoToGriddition();
+                // Tagged "HUD" to tell it apart from the level-over button.
+                AnalyticsController.WentToGriddition("HUD");
+            }
+
+            public override void Draw(GameTime gameTime, SpriteBatch spriteBatch)
+            {
+                base.Draw(gameTime, spriteBatch);
+
+                spriteBatch.Draw(AssetController.Pixel, Bounds, ColourUtils.GetColour(ColourUtils.ColourType.PRIMARY_DARK));
+                DrawText(spriteBatch, AssetController.Debug, "play griddition!", ColourUtils.GetColour(ColourUtils.ColourType.PRIMARY_TEXT), Alignment.CENTRE, 0.6f);
+            }
+        }
+    }
+}

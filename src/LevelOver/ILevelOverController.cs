@@ -1,0 +1,9 @@
+namespace WordSlide.LevelOver
+{
+    interface ILevelOverController
+    {
+        void GoBack();
+        void GoNext();
+        void Replay();
+    }
+}

@@ -1,0 +1,9 @@
+using WordSlide.GameCore;
+
+namespace WordSlide.LevelSelection
+{
+    interface ILevelSelectionController
+    {
+        void LevelSelected(Level level);
+    }
+}

@@ -1,0 +1,9 @@
+namespace WordSlide.Progress
+{
+    interface IProgressController
+    {
+        void UpdateProgress();
+
+        float GetProgress();
+    }
+}

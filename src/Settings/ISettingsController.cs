@@ -1,0 +1,7 @@
+namespace WordSlide.Settings
+{
+    interface ISettingsController
+    {
+        void ItemSelected(SettingsItem item);
+    }
+}

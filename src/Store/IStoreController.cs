@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace WordSlide.Store
+{
+    interface IStoreController
+    {
+        Task AmountSelected(StoreItem item);
+    }
+}

@@ -1,0 +1,10 @@
+namespace WordSlide.Tutorial
+{
+    interface ITutorialController
+    {
+        string GetExplanationText();
+        string GetActionText();
+        bool GetActionVisibility();
+        void MoveNext();
+    }
+}
