@@ -1,6 +1,3 @@
-using Android.Content;
-using Android.Graphics;
-using Android.Util;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using System;

@@ -1,9 +1,3 @@
-using Android.Content;
-using Android.Content.Res;
-using Android.Graphics;
-using Android.Runtime;
-using Android.Util;
-using Android.Widget;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using WordSlide.Animation;

@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Android.Content;
-using Android.Content.Res;
-using Android.Runtime;
-using Android.Util;
-using Android.Widget;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using WordSlide.Animation;

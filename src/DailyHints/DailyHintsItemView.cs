@@ -105,7 +105,7 @@ namespace WordSlide.DailyHints
 		public override void Draw(GameTime gameTime, SpriteBatch spriteBatch)
 		{
 			spriteBatch.Draw(AssetController.Tile, Bounds, ColourUtils.GetColour(ColourUtils.ColourType.PRIMARY));
-			Texture2D iconTexture = (Item.Type == DailyHintsItem.ItemType.HINTS) ? AssetController.Hint : AssetController.Star;
+			Texture2D iconTexture = (Item.Type == DailyHintsItem.ItemType.FULL) ? AssetController.Hint : AssetController.Star;
 			Rectangle rectangle = new Rectangle(Bounds.Left, Bounds.Top, Bounds.Width, Bounds.Height / 2);
 			Rectangle rectangle2 = new Rectangle(Bounds.Left, Bounds.Center.Y, Bounds.Width, Bounds.Height / 2);
 			// The icon is a square 35% of the top half's shorter side. For example, a 200x300 tile

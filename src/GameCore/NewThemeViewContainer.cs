@@ -5,7 +5,6 @@ using WordSlide.Animation;
 using WordSlide.Animation.Animations;
 using WordSlide.Animation.Interpolators;
 using WordSlide.Content;
-using WordSlide.Managers;
 using WordSlide.Utils;
 
 using static WordSlide.Animation.Animations.AnimationBase;

@@ -29,7 +29,7 @@ namespace WordSlide.LevelSelection
         {
             base.AnimateIn();
 
-            AnimationController.AddAnimation(new SlideInLeftAnimation(this, this.OriginalBounds, new DecelerateInterpolator()));
+            AnimationController.AddAnimation(new SlideInLeftAnimation(this, this.OriginalBounds, new DecelerateInterpolator(), AnimationBase.DurationType.SHORT));
         }
 
         public override void Draw(GameTime gameTime, SpriteBatch spriteBatch)

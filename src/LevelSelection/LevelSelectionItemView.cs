@@ -31,7 +31,7 @@ namespace WordSlide.LevelSelection
         {
             base.AnimateIn();
 
-            AnimationController.AddAnimation(new SlideInLeftAnimation(this, this.OriginalBounds, new DecelerateInterpolator()));
+            AnimationController.AddAnimation(new SlideInLeftAnimation(this, this.OriginalBounds, new DecelerateInterpolator(), AnimationBase.DurationType.SHORT));
         }
 
         internal override void ViewTouched()

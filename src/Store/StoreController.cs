@@ -232,8 +232,6 @@ namespace WordSlide.Store {
         /// badge, only for GOOD or BEST packs whose badge has been drawn at least once.
         /// </summary>
         private void AnimateGoodValue() {
-            // valueBounds is never assigned in the code shown, so it stays Rectangle.Empty and
-            // this returns early.
             if (item.ValType == StoreItem.ValueType.NORMAL || valueBounds == Rectangle.Empty) {
                 return;
             }
@@ -282,13 +280,14 @@ namespace WordSlide.Store {
 
             // do drawing
             if (item.HasExtraText) {
+                valueBounds = valueRect;
                 spriteBatch.Draw(AssetController.Pixel, valueRect, Utils.ColourUtils.GetColour(Utils.ColourUtils.ColourType.PRIMARY_DARKEST));
                 DrawText(spriteBatch, AssetController.Debug, valueRect, item.ExtraText, Utils.ColourUtils.GetColour(Utils.ColourUtils.ColourType.PRIMARY_TEXT), Alignment.CENTRE, 0.75f);
             }
 
             DrawText(spriteBatch, AssetController.Debug, textRect, item.HasText ? item.Text : item.Amount.ToString(), Utils.ColourUtils.GetColour(Utils.ColourUtils.ColourType.PRIMARY_TEXT), Alignment.BOTTOM, 1.0f);
             DrawText(spriteBatch, AssetController.Debug, typeRect, "hints", Utils.ColourUtils.GetColour(Utils.ColourUtils.ColourType.PRIMARY_TEXT), Alignment.TOP, 0.8f);
-            DrawScaledImage(spriteBatch, item.Texture, Utils.ColourUtils.GetColour(Utils.ColourUtils.ColourType.ACCENT), imageRect, 0);
+            Utils.DrawingUtils.DrawScaledImage(spriteBatch, item.Texture, Utils.ColourUtils.GetColour(Utils.ColourUtils.ColourType.ACCENT), imageRect, 0);
 
             spriteBatch.Draw(AssetController.Button, buttonRect, Utils.ColourUtils.GetColour(Utils.ColourUtils.ColourType.ACCENT));
 
