@@ -32,7 +32,8 @@ namespace WordSlide.Tests
 
         public GameFixture()
         {
-            Directory.CreateDirectory(Home);
+            // ActivityMain keeps the database in the home folder's Documents folder.
+            Directory.CreateDirectory(Path.Combine(Home, "Documents"));
             Environment.SetEnvironmentVariable("HOME", Home);
             new Thread(() => { foreach (var action in work.GetConsumingEnumerable()) action(); }) { IsBackground = true }.Start();
             Run(() =>
