@@ -9,7 +9,10 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input.Touch;
 using WordSlide.Android;
 using WordSlide.Animation;
+using WordSlide.Data;
 using WordSlide.Desktop;
+using WordSlide.GameCore;
+using WordSlide.Hud;
 using WordSlide.Screen;
 using Xunit;
 
@@ -121,5 +124,40 @@ namespace WordSlide.Tests
         internal static GameTime Elapsed(int millis) => new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(millis));
 
         internal static void Update(int millis) => Top.Update(Elapsed(millis));
+
+        internal static Player Player => GameRoot.Instance.Player;
+
+        /// <summary>
+        /// Back to the home screen at the bottom of the stack, its rows rebuilt.
+        /// </summary>
+        internal static void Home()
+        {
+            while (ScreenController.GetDeepScreens().Count > 0)
+                ScreenController.RemoveScreen();
+            Top.BecameTop();
+            Settle();
+        }
+
+        internal static T Hud<T>() where T : HudComponentView => ScreenController.HudController.HudContainer.AllComponents.OfType<T>().First();
+
+        internal static GameController OpenLevel(int number)
+        {
+            Home();
+            ScreenController.AddScreen(new GameScreen(GameRoot.Instance.Db.GetLevel(number)));
+            Settle();
+            return Controller<GameController>(Top);
+        }
+
+        /// <summary>
+        /// Reveals every tile of the open level, then lets the game see it solved.
+        /// </summary>
+        internal static void SolveLevel(GameController controller, int number)
+        {
+            Grid grid = GameRoot.Instance.Db.GetLevel(number).Grid;
+            foreach (Tile tile in grid.Tiles.Where(t => t.IsOnSolutionPath && !t.IsLocked).ToList())
+                grid.SolveTile(tile);
+            controller.Update(Elapsed(16));
+            Settle();
+        }
     }
 }
