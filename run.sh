@@ -9,6 +9,7 @@ if [ -z "$DISPLAY" ]; then
     Xvfb "$DISPLAY" -screen 0 480x800x24 >/dev/null 2>&1 &
     trap 'kill $!' EXIT
     sleep 1
+    kill -0 $! 2>/dev/null || { echo "Xvfb could not start on $DISPLAY (still in use?)" >&2; exit 1; }
 fi
 [ -e /dev/snd ] || export ALSOFT_DRIVERS=null
 dotnet bin/Debug/net10.0/WordSlide.dll

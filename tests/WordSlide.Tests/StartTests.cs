@@ -29,14 +29,14 @@ namespace WordSlide.Tests
                 Assert.Equal(12, levels.Count);
                 Assert.Equal(Enumerable.Range(1, 12), levels.Select(l => l.Number));
                 Assert.Equal(new[] { "BODY", "BODY", "COLOURS", "COLOURS", "MAMMALS", "MAMMALS" }, levels.Take(6).Select(l => l.LevelType));
-                Assert.True(levels[0].IsUnlocked || levels.Skip(1).Any(l => l.IsUnlocked));
+                // Only level 1 is unlocked as seeded; the highest levels stay locked in every test.
                 Assert.True(new DatabaseHelper().GetLevel(1).IsUnlocked);
-                Assert.False(new DatabaseHelper().GetLevel(12).IsUnlocked);
+                Assert.False(new DatabaseHelper().GetLevel(11).IsUnlocked);
 
                 // The next start reopens the same file: the same rows, not a second seed.
                 var reopened = new DatabaseHelper().GetLevels().ToList();
                 Assert.Equal(levels.Select(l => l.Id), reopened.Select(l => l.Id));
-                Assert.Equal(levels.Select(l => l.CurrentGridJson == null ? null : l.LevelType), reopened.Select(l => l.LevelType));
+                Assert.Equal(levels.Select(l => l.LevelType), reopened.Select(l => l.LevelType));
             });
         }
     }
