@@ -22,6 +22,7 @@ namespace WordSlide.Settings
         /// Null for rows drawn as text only.
         /// </summary>
         internal Texture2D Icon;
+        private readonly string versionText;
 
         internal string Text
         {
@@ -38,7 +39,7 @@ namespace WordSlide.Settings
                     case ItemType.FACEBOOK:
                         return "facebook";
                     default:
-                        return $"version {GameRoot.Instance.Platform.GetVersionInfo()}";
+                        return versionText;
                 }
             }
         }
@@ -47,6 +48,10 @@ namespace WordSlide.Settings
         {
             Type = type;
             Icon = icon;
+            if (type == ItemType.VERSION)
+            {
+                versionText = $"version {GameRoot.Instance.Platform.GetVersionInfo()}";
+            }
         }
     }
 }

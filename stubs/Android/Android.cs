@@ -6,7 +6,6 @@
 // app (market:// links throw ActivityNotFoundException) and no sister game installed.
 
 using System;
-using System.Collections.Generic;
 using System.Reflection;
 
 namespace Android.App
@@ -56,23 +55,16 @@ namespace Android.App
 
     public class Application : global::Android.Content.Context
     {
-        private readonly List<IActivityLifecycleCallbacks> lifecycleCallbacks = new List<IActivityLifecycleCallbacks>();
-
         protected Application(IntPtr javaReference, global::Android.Runtime.JniHandleOwnership transfer) { }
 
         public virtual void OnCreate() { }
 
         public virtual void OnTerminate() { }
 
-        public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback)
-        {
-            lifecycleCallbacks.Add(callback);
-        }
+        /// <summary>No activity lifecycle runs on the desktop: nothing is called back.</summary>
+        public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { }
 
-        public void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback)
-        {
-            lifecycleCallbacks.Remove(callback);
-        }
+        public void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { }
 
         public interface IActivityLifecycleCallbacks
         {
