@@ -1,11 +1,11 @@
 // Stand-in for the phone's touch screen on the desktop (DesktopGL host part, not game code):
 // DesktopGL feeds nothing into TouchPanel, so each frame this turns the mouse's left button into
-// one finger's Pressed / Moved / Released touch events.
+// one finger's Pressed / Moved / Released touch events. The pointer comes from SDL's window mouse
+// state: Mouse.GetState() (SDL's global state) keeps the press position under X while the button is held.
 
 using System;
 using System.Reflection;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 
 namespace WordSlide.Desktop
@@ -20,6 +20,11 @@ namespace WordSlide.Desktop
                 new[] { typeof(int), typeof(TouchLocationState), typeof(Vector2) }, null)
             ?? throw new MissingMethodException(nameof(TouchPanel), "AddEvent(int, TouchLocationState, Vector2)");
 
+        // MonoGame's internal Sdl.Mouse.GetState: SDL_GetMouseState(out x, out y), returning the button mask (left = 1).
+        private static readonly Delegate getMouseState =
+            (Delegate)typeof(Game).Assembly.GetType("Sdl+Mouse")?.GetField("GetState")?.GetValue(null)
+            ?? throw new MissingFieldException("Sdl+Mouse", "GetState");
+
         private bool wasPressed;
         private Vector2 lastPosition;
 
@@ -27,9 +32,9 @@ namespace WordSlide.Desktop
 
         public override void Update(GameTime gameTime)
         {
-            var mouse = Mouse.GetState();
-            var position = new Vector2(mouse.X, mouse.Y);
-            var pressed = mouse.LeftButton == ButtonState.Pressed;
+            var xy = new object[] { 0, 0 };
+            var pressed = (Convert.ToInt32(getMouseState.DynamicInvoke(xy)) & 1) != 0;
+            var position = new Vector2((int)xy[0], (int)xy[1]);
 
             if (pressed && !wasPressed)
             {
