@@ -54,14 +54,15 @@ namespace WordSlide {
         }
 
         /// <summary>
-        /// The strike line is centred on the bounds and the width is measured from the text as
-        /// passed, while DrawText draws it upper-case.
+        /// The strike line runs through the middle of the upper-case text that DrawText draws.
         /// </summary>
         protected void DrawStrikethroughText(SpriteBatch spriteBatch, SpriteFont font, string text, Color color, DrawingUtils.Alignment alignment, float maxFill = 1) {
-            float scale = DrawingUtils.GetTextFitScale(font, text, Bounds, maxFill);
-            Vector2 textSize = font.MeasureString(text) * scale;
+            string upperText = text.ToUpper();
+            float scale = DrawingUtils.GetTextFitScale(font, upperText, Bounds, maxFill);
+            Vector2 textSize = font.MeasureString(upperText) * scale;
+            Vector2 origin = DrawingUtils.GetTextOrigin(font, upperText, Bounds, alignment, scale);
             DrawText(spriteBatch, font, Bounds, text, color, alignment, maxFill);
-            DrawingUtils.DrawLine(spriteBatch, new Vector2(Bounds.Center.X - textSize.X / 2, Bounds.Center.Y), new Vector2(Bounds.Center.X + textSize.X / 2, Bounds.Center.Y), color, 1);
+            DrawingUtils.DrawLine(spriteBatch, new Vector2(origin.X, origin.Y + textSize.Y / 2), new Vector2(origin.X + textSize.X, origin.Y + textSize.Y / 2), color, 1);
         }
 
         protected void DrawScaledImage(SpriteBatch spriteBatch, Texture2D texture, Color colour) {

@@ -53,12 +53,13 @@ namespace WordSlide {
 
         /// <summary>
         /// Only the Y part of direction is applied, truncated to whole pixels; nested containers
-        /// shift their own children before the child's own bounds move.
+        /// shift their own children and their own bounds.
         /// </summary>
         internal virtual void Shift(Vector2 direction) {
             foreach (IPositionable positionable in Positionables) {
                 if (positionable is ViewContainerBase) {
                     (positionable as ViewContainerBase).Shift(direction);
+                    continue;
                 }
                 positionable.Bounds = new Rectangle(positionable.RealBounds.X, positionable.RealBounds.Y + (int)direction.Y, positionable.RealBounds.Width, positionable.RealBounds.Height);
             }

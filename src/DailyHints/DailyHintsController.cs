@@ -139,7 +139,7 @@ namespace WordSlide.DailyHints {
 			}
 
 			// Accepts only one pick and only after shuffling stops, so a reward is given once.
-			if (!isAnimating && !hasBoxBeenSelected) {
+			if (isFinished && !hasBoxBeenSelected) {
 				hasBoxBeenSelected = true;
 				container.MakeValueVisible(item);
 				container.HideExplanationView();

@@ -299,8 +299,9 @@ namespace WordSlide.GameCore
       millisUntilHintRemind = MILLIS_BEFORE_HINT_REMIND;
       remindPulseTime = 0;
       isRemindHintMode = false;
-      // The reminder resets even when the puzzle is solved and the toggle does nothing else.
-      if (grid.IsSolved) return;
+      // The reminder resets even when the puzzle is solved; a solved puzzle can only leave reveal
+      // mode.
+      if (grid.IsSolved && !IsInSolveLetterMode) return;
 
       // Entering reveal mode without enough hints opens the store instead; leaving it is always
       // allowed.

@@ -37,10 +37,12 @@ namespace WordSlide.GameCore
         }
 
         /// <summary>
-        /// Lazy: each line is parsed as it is enumerated, and the reader is never closed here.
+        /// Lazy: each line is parsed as it is enumerated, and the reader is closed when the
+        /// enumeration ends.
         /// </summary>
         static IEnumerable<Level> ParseLevels(StreamReader levelFile)
         {
+            using (levelFile)
             while (true)
             {
                 string line;

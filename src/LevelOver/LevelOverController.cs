@@ -48,8 +48,9 @@ namespace WordSlide.LevelOver
         public void GoNext()
         {
             ScreenController.RemoveScreen();
-            // The next level comes from the database. The overlay is removed, but the game screen
-            // beneath it stays.
+            // The next level comes from the database. The overlay and the finished game screen
+            // beneath it are removed.
+            ScreenController.RemoveGameScreens();
             ScreenController.AddScreen(new GameScreen(GameRoot.Instance.Db.GetNextLevel(this.level)));
         }
 

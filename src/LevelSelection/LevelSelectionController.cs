@@ -21,7 +21,7 @@ namespace WordSlide.LevelSelection
         /// <summary>
         /// The top sits below a tenth of the screen plus the progress bar.
         /// </summary>
-        public override Rectangle Bounds { get; set; } = new Rectangle(0, (int)((GameRoot.Instance.ScreenSize.Y * 0.1f) + ScreenBase.ProgressController.RealBounds.Height), (int)GameRoot.Instance.ScreenSize.X, (int)(GameRoot.Instance.ScreenSize.Y - (GameRoot.Instance.ScreenSize.Y * 0.2f) + ScreenBase.ProgressController.RealBounds.Height));
+        public override Rectangle Bounds { get; set; } = new Rectangle(0, (int)((GameRoot.Instance.ScreenSize.Y * 0.1f) + ScreenBase.ProgressController.RealBounds.Height), (int)GameRoot.Instance.ScreenSize.X, (int)(GameRoot.Instance.ScreenSize.Y - (GameRoot.Instance.ScreenSize.Y * 0.2f) - ScreenBase.ProgressController.RealBounds.Height));
 
         private LevelSelectionViewContainer lobbyContainer => this.ViewContainers.OfType<LevelSelectionViewContainer>().First();
 

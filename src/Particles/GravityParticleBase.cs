@@ -42,9 +42,9 @@ namespace WordSlide.Particles
             Position = Position + Velocity;
             Velocity = new Vector2(Velocity.X, Velocity.Y + Gravity * (float)gameTime.ElapsedGameTime.TotalSeconds);
 
-            // A particle past either side edge has its horizontal speed reversed and halved, e.g.
-            // 8 becomes -4.
-            if (Position.X < 0 || Position.X > GameRoot.Instance.ScreenSize.X)
+            // A particle past either side edge and still moving out has its horizontal speed
+            // reversed and halved, e.g. 8 becomes -4.
+            if ((Position.X < 0 && Velocity.X < 0) || (Position.X > GameRoot.Instance.ScreenSize.X && Velocity.X > 0))
                 Velocity = new Vector2(Velocity.X * -0.5f, Velocity.Y);
         }
     }

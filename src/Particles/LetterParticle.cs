@@ -38,7 +38,7 @@ namespace WordSlide.Particles
 
         internal override void DrawNextFrame(SpriteBatch spriteBatch)
         {
-            DrawingUtils.DrawDropShadowedText(spriteBatch, this.text, this.Bounds, Color.White, 0.5f, 16);
+            DrawingUtils.DrawDropShadowedText(spriteBatch, this.text, this.Bounds, this.textColour, 0.5f, 16);
         }
     }
 }

@@ -124,8 +124,8 @@ namespace WordSlide.Screen
                     // above it cover the HUD.
                     HudController.Draw(gameTime, spriteBatch);
                 }
-                ParticleController.Draw(spriteBatch);
             }
+            ParticleController.Draw(spriteBatch);
         }
 
         internal static void Update(GameTime gameTime)

@@ -304,7 +304,7 @@ namespace WordSlide.Tutorial
             var size = Math.Min(Bounds.Width / 4, Bounds.Height / 4);
             var startingSize = Math.Min(Bounds.Width / 6, Bounds.Height / 6);
             var increase = (size - startingSize);
-            var percent = Math.Abs(currentPulseTime - FINGER_PULSE_TIME / 2) / (float)FINGER_PULSE_TIME;
+            var percent = Math.Abs(currentPulseTime - FINGER_PULSE_TIME / 2) / (FINGER_PULSE_TIME / 2f);
             var pulseSize = startingSize + (int)(percent * increase);
             if (currentState == State.SHOW_HINTS)
             {

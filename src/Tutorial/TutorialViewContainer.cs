@@ -67,7 +67,7 @@ namespace WordSlide.Tutorial
             for (var i = 0; i < 5; i++)
             {
                 var startPoint = new Vector2(Rand.Next(bounds.Left, bounds.Right), Rand.Next(bounds.Top, bounds.Bottom));
-                ParticleController.AddParticle(new LetterParticle(tile.CurrentLetter, bounds.Center.ToVector2(), 1500, delay));
+                ParticleController.AddParticle(new LetterParticle(tile.CurrentLetter, startPoint, 1500, delay));
             }
         }
 
