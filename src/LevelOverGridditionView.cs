@@ -48,15 +48,15 @@ namespace WordSlide
 
                 // Upper 45% holds the small line aligned to its bottom; the lower 55% holds the
                 // name aligned to its top, so the two lines meet near the split.
-                int leftTextHeight = (int)(Bounds.Height * 0.45f);
+                int topTextHeight = (int)(Bounds.Height * 0.45f);
                 // Taken as the remainder so the two parts always add up to the full height despite
                 // truncation.
-                int gridditionTextHeight = Bounds.Height - leftTextHeight;
+                int gridditionTextHeight = Bounds.Height - topTextHeight;
 
-                Rectangle leftTextBounds = new Rectangle(Bounds.Left, Bounds.Top, Bounds.Width, leftTextHeight);
-                Rectangle gridditionTextBounds = new Rectangle(Bounds.Left, leftTextBounds.Bottom, Bounds.Width, gridditionTextHeight);
+                Rectangle topTextBounds = new Rectangle(Bounds.Left, Bounds.Top, Bounds.Width, topTextHeight);
+                Rectangle gridditionTextBounds = new Rectangle(Bounds.Left, topTextBounds.Bottom, Bounds.Width, gridditionTextHeight);
 
-                DrawText(spriteBatch, AssetController.Debug, leftTextBounds, "play our new game", ColourUtils.GetColour(ColourUtils.ColourType.ACCENT_TEXT), Alignment.BOTTOM, 0.7f);
+                DrawText(spriteBatch, AssetController.Debug, topTextBounds, "play our new game", ColourUtils.GetColour(ColourUtils.ColourType.ACCENT_TEXT), Alignment.BOTTOM, 0.7f);
                 DrawText(spriteBatch, AssetController.Debug, gridditionTextBounds, "griddition", ColourUtils.GetColour(ColourUtils.ColourType.ACCENT_TEXT), Alignment.TOP, 0.9f);
             }
         }

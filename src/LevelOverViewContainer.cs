@@ -108,8 +108,8 @@ namespace WordSlide
 
                 // Row width is 3.5 button sizes, 1 + 1.5 + 1 for the three buttons, so the full
                 // row is centred; with only the back button it starts off-centre to the left.
-                int xButtonsSegueWidth = (int)(buttonSize * 3.5f);
-                int xButtonsSegueLeft = totalBounds.Center.X - xButtonsSegueWidth / 2;
+                int buttonRowWidth = (int)(buttonSize * 3.5f);
+                int buttonLeft = totalBounds.Center.X - buttonRowWidth / 2;
 
                 for (int i = 0; i < buttonViews.Count; i++)
                 {
@@ -118,13 +118,13 @@ namespace WordSlide
                     // Buttons sit under the image's RealBounds, so the image bounds must be set
                     // first.
                     buttonViews[i].SetOriginalBounds(new Rectangle(
-                        xButtonsSegueLeft,
+                        buttonLeft,
                         imageView.RealBounds.Bottom,
                         width,
                         buttonSize));
 
                     // Each button starts where the previous one ends, with no gap.
-                    xButtonsSegueLeft = buttonViews[i].OriginalBounds.Right;
+                    buttonLeft = buttonViews[i].OriginalBounds.Right;
                 }
             }
 

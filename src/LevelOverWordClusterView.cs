@@ -47,15 +47,14 @@ namespace WordSlide
                 spriteBatch.Draw(AssetController.Button, Bounds, ColourUtils.GetColour(ColourUtils.ColourType.ACCENT));
 
                 // 45/55 split as in the Griddition button; e.g. a height of 100 gives 45 and 55.
-                int leftTextHeight = (int)(Bounds.Height * 0.45f);
-                int wordClusterTextHeight = Bounds.Height - leftTextHeight;
+                int topTextHeight = (int)(Bounds.Height * 0.45f);
+                int wordClusterTextHeight = Bounds.Height - topTextHeight;
 
-                Rectangle leftTextBounds = new Rectangle(Bounds.Left, Bounds.Top, Bounds.Width, leftTextHeight);
-                // The name gridditionTextBounds is reused here; it holds the word cluster label.
-                Rectangle gridditionTextBounds = new Rectangle(Bounds.Left, leftTextBounds.Bottom, Bounds.Width, wordClusterTextHeight);
+                Rectangle topTextBounds = new Rectangle(Bounds.Left, Bounds.Top, Bounds.Width, topTextHeight);
+                Rectangle wordClusterTextBounds = new Rectangle(Bounds.Left, topTextBounds.Bottom, Bounds.Width, wordClusterTextHeight);
 
-                DrawText(spriteBatch, AssetController.Debug, leftTextBounds, "play our new game", ColourUtils.GetColour(ColourUtils.ColourType.ACCENT_TEXT), Alignment.BOTTOM, 0.7f);
-                DrawText(spriteBatch, AssetController.Debug, gridditionTextBounds, "word cluster", ColourUtils.GetColour(ColourUtils.ColourType.ACCENT_TEXT), Alignment.TOP, 0.9f);
+                DrawText(spriteBatch, AssetController.Debug, topTextBounds, "play our new game", ColourUtils.GetColour(ColourUtils.ColourType.ACCENT_TEXT), Alignment.BOTTOM, 0.7f);
+                DrawText(spriteBatch, AssetController.Debug, wordClusterTextBounds, "word cluster", ColourUtils.GetColour(ColourUtils.ColourType.ACCENT_TEXT), Alignment.TOP, 0.9f);
             }
         }
     }

@@ -106,18 +106,18 @@ namespace WordSlide.DailyHints
 		{
 			spriteBatch.Draw(AssetController.Tile, Bounds, ColourUtils.GetColour(ColourUtils.ColourType.PRIMARY));
 			Texture2D iconTexture = (Item.Type == DailyHintsItem.ItemType.FULL) ? AssetController.Hint : AssetController.Star;
-			Rectangle rectangle = new Rectangle(Bounds.Left, Bounds.Top, Bounds.Width, Bounds.Height / 2);
-			Rectangle rectangle2 = new Rectangle(Bounds.Left, Bounds.Center.Y, Bounds.Width, Bounds.Height / 2);
+			Rectangle iconAreaBounds = new Rectangle(Bounds.Left, Bounds.Top, Bounds.Width, Bounds.Height / 2);
+			Rectangle valueBounds = new Rectangle(Bounds.Left, Bounds.Center.Y, Bounds.Width, Bounds.Height / 2);
 			// The icon is a square 35% of the top half's shorter side. For example, a 200x300 tile
 			// has a 200x150 top half, which gives a 52 px icon.
-			int num = (int)(Math.Min(rectangle.Width, rectangle.Height) * 0.35f);
-			Rectangle destinationRectangle = new Rectangle(rectangle.Center.X - num / 2, rectangle.Center.Y - num / 2, num, num);
+			int iconSize = (int)(Math.Min(iconAreaBounds.Width, iconAreaBounds.Height) * 0.35f);
+			Rectangle iconBounds = new Rectangle(iconAreaBounds.Center.X - iconSize / 2, iconAreaBounds.Center.Y - iconSize / 2, iconSize, iconSize);
 			if (Item.IsValueVisible)
 			{
 				// The winning tile's icon uses the accent text colour so it stands out from the
 				// losers.
-				spriteBatch.Draw(iconTexture, destinationRectangle, Item.IsWinner ? ColourUtils.GetColour(ColourUtils.ColourType.ACCENT_TEXT) : ColourUtils.GetColour(ColourUtils.ColourType.PRIMARY_TEXT));
-				DrawText(spriteBatch, AssetController.Debug, rectangle2, Convert.ToString(Item.Value), ColourUtils.GetColour(ColourUtils.ColourType.PRIMARY_TEXT), DrawingUtils.Alignment.CENTRE, 0.75f);
+				spriteBatch.Draw(iconTexture, iconBounds, Item.IsWinner ? ColourUtils.GetColour(ColourUtils.ColourType.ACCENT_TEXT) : ColourUtils.GetColour(ColourUtils.ColourType.PRIMARY_TEXT));
+				DrawText(spriteBatch, AssetController.Debug, valueBounds, Convert.ToString(Item.Value), ColourUtils.GetColour(ColourUtils.ColourType.PRIMARY_TEXT), DrawingUtils.Alignment.CENTRE, 0.75f);
 			}
 		}
 	}

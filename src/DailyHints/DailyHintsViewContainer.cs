@@ -38,9 +38,9 @@ namespace WordSlide.DailyHints
 
 		internal DailyHintsViewContainer(IDailyHintsController controller, List<DailyHintsItem> items)
 		{
-			foreach (DailyHintsItem dhi in items)
+			foreach (DailyHintsItem item in items)
 			{
-				Positionables.Add(new DailyHintsItemView(controller, dhi));
+				Positionables.Add(new DailyHintsItemView(controller, item));
 			}
 			Positionables.Add(new DailyHintsActionView(controller, "tap to shuffle and get your reward!"));
 			Positionables.Add(new DailyHintsExplanationView("tap any tile to reveal your reward!"));
@@ -101,7 +101,7 @@ namespace WordSlide.DailyHints
 			int explanationSize = (int)(Bounds.Width * 0.75f);
 
 			Rectangle iconBounds = new Rectangle(Bounds.Left, Bounds.Top, Bounds.Width, iconSize);
-			Rectangle wellDoneBounds = new Rectangle(Bounds.Center.X - explanationSize / 2, iconBounds.Bottom, explanationSize, textSize);
+			Rectangle actionBounds = new Rectangle(Bounds.Center.X - explanationSize / 2, iconBounds.Bottom, explanationSize, textSize);
 
 			// The grid size comes from the highest Column and Row among the items plus one, so the
 			// items must be numbered from zero. Max throws if there are no items.
@@ -121,10 +121,10 @@ namespace WordSlide.DailyHints
 				itemView.SetOriginalBounds(new Rectangle(iconBounds.Left + item.Column * gridWidth, iconBounds.Top + item.Row * gridHeight, gridWidth, gridHeight));
 			}
 
-			actionView.SetOriginalBounds(wellDoneBounds);
+			actionView.SetOriginalBounds(actionBounds);
 			// The explanation spans the full width at the same height as the action view, so the
 			// two occupy the same row.
-			explanationView.SetOriginalBounds(new Rectangle(Bounds.Left, wellDoneBounds.Top, Bounds.Width, wellDoneBounds.Height));
+			explanationView.SetOriginalBounds(new Rectangle(Bounds.Left, actionBounds.Top, Bounds.Width, actionBounds.Height));
 		}
 	}
 }

@@ -113,20 +113,20 @@ namespace WordSlide.GameCore
       HudSolveLetterView solveView =
         ScreenController.HudController.HudContainer.AllComponents.OfType<HudSolveLetterView>().First();
 
-      float sinProgress = (((float) remindPulseTime) / HINT_REMIND_PULSE_TIME);
+      float pulseProgress = (((float) remindPulseTime) / HINT_REMIND_PULSE_TIME);
 
       // Parabola 4p(1-p): alpha is 0 at p=0 and p=1 and peaks at 255 at p=0.5, so at 750 ms it is
       // about 191.
-      int alpha = (int) ((-4 * sinProgress * sinProgress + 4 * sinProgress) * 255);
+      int alpha = (int) ((-4 * pulseProgress * pulseProgress + 4 * pulseProgress) * 255);
       int width = solveView.Bounds.Width;
       int height = Bounds.Height / 10;
       // The reminder sits right above the solve-letter button, one tenth of the play area tall.
       Rectangle bounds = new Rectangle(solveView.Bounds.Left, solveView.Bounds.Top - height, width, height);
-      int split = (int) (bounds.Width * 0.4f);
-      int split2 = (int) (bounds.Width * 0.6f);
+      int iconWidth = (int) (bounds.Width * 0.4f);
+      int titleWidth = (int) (bounds.Width * 0.6f);
       Color colour = ColourUtils.GetColour(ColourUtils.ColourType.BACKGROUND_ITEM);
-      Rectangle iconBounds = new Rectangle(bounds.Left, bounds.Top, split, bounds.Height);
-      Rectangle titleBounds = new Rectangle(iconBounds.Right, bounds.Top, split2, bounds.Height);
+      Rectangle iconBounds = new Rectangle(bounds.Left, bounds.Top, iconWidth, bounds.Height);
+      Rectangle titleBounds = new Rectangle(iconBounds.Right, bounds.Top, titleWidth, bounds.Height);
       // Rotated by pi, so the finger image is drawn upside down.
       DrawingUtils.DrawScaledImage(spriteBatch, AssetController.Finger, Color.FromNonPremultiplied(255, 255, 255, alpha), iconBounds, MathHelper.Pi);
       DrawingUtils.DrawTextInBox(spriteBatch, AssetController.Debug, titleBounds, "stuck?", Color.FromNonPremultiplied(colour.R, colour.G, colour.B, alpha), DrawingUtils.Alignment.LEFT, 0.7f);

@@ -43,9 +43,9 @@ namespace WordSlide.GameCore
         public override void Draw(GameTime gameTime, SpriteBatch spriteBatch)
         {
             // Each half takes Bounds.Height / 2, so an odd height leaves one pixel row unused.
-            var gameTextBounds = new Rectangle(Bounds.Left, Bounds.Top, Bounds.Width, Bounds.Height / 2);
-            var themeBounds = new Rectangle(Bounds.Left, gameTextBounds.Bottom, Bounds.Width, Bounds.Height / 2);
-            DrawText(spriteBatch, AssetController.Debug, gameTextBounds, "new theme", GetColour(ColourType.PRIMARY_TEXT), Alignment.BOTTOM, 0.25f);
+            var captionBounds = new Rectangle(Bounds.Left, Bounds.Top, Bounds.Width, Bounds.Height / 2);
+            var themeBounds = new Rectangle(Bounds.Left, captionBounds.Bottom, Bounds.Width, Bounds.Height / 2);
+            DrawText(spriteBatch, AssetController.Debug, captionBounds, "new theme", GetColour(ColourType.PRIMARY_TEXT), Alignment.BOTTOM, 0.25f);
             DrawText(spriteBatch, AssetController.Debug, themeBounds, themeName, GetColour(ColourType.PRIMARY_TEXT), Alignment.TOP, 0.9f);
         }
     }

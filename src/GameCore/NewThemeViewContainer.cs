@@ -48,11 +48,11 @@ namespace WordSlide.GameCore
         internal override void GeneratePortraitGraphics()
         {
             var backdropHeight = (int)(Bounds.Height * 0.75f);
-            var margin = (int)(backdropHeight * 0.2f);
-            var textHeight = (int)(backdropHeight * 0.6f);
+            var infoHeight = (int)(backdropHeight * 0.2f);
+            var imageHeight = (int)(backdropHeight * 0.6f);
             var buttonHeight = (int)(backdropHeight * 0.2f);
-            infoView.SetOriginalBounds(new Rectangle(Bounds.Left, Bounds.Center.Y - backdropHeight / 2, Bounds.Width, margin));
-            imageView.SetOriginalBounds(new Rectangle(Bounds.Left, infoView.RealBounds.Bottom, Bounds.Width, textHeight));
+            infoView.SetOriginalBounds(new Rectangle(Bounds.Left, Bounds.Center.Y - backdropHeight / 2, Bounds.Width, infoHeight));
+            imageView.SetOriginalBounds(new Rectangle(Bounds.Left, infoView.RealBounds.Bottom, Bounds.Width, imageHeight));
             confirmView.SetOriginalBounds(new Rectangle(Bounds.Left, imageView.RealBounds.Bottom, Bounds.Width, buttonHeight));
         }
 

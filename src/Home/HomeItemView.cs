@@ -118,11 +118,10 @@ namespace WordSlide.Home
         public override void Draw(GameTime gameTime, SpriteBatch spriteBatch)
         {
             // The info strip takes the top 30% of the row and the title area the bottom 70%.
-            int desiredInfoHeight = (int)(Bounds.Height * 0.7f);
-            Level level = Levels[0];
+            int titleHeight = (int)(Bounds.Height * 0.7f);
 
-            Rectangle levelInfoBounds = new Rectangle(Bounds.Left, Bounds.Top, Bounds.Width, Bounds.Height - desiredInfoHeight);
-            Rectangle levelTitleBounds = new Rectangle(Bounds.Left, levelInfoBounds.Bottom, Bounds.Width, desiredInfoHeight);
+            Rectangle levelInfoBounds = new Rectangle(Bounds.Left, Bounds.Top, Bounds.Width, Bounds.Height - titleHeight);
+            Rectangle levelTitleBounds = new Rectangle(Bounds.Left, levelInfoBounds.Bottom, Bounds.Width, titleHeight);
 
             DrawLevelInfo(spriteBatch, levelInfoBounds);
             DrawMainArea(spriteBatch, levelTitleBounds);

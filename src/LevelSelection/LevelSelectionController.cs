@@ -23,7 +23,7 @@ namespace WordSlide.LevelSelection
         /// </summary>
         public override Rectangle Bounds { get; set; } = new Rectangle(0, (int)((GameRoot.Instance.ScreenSize.Y * 0.1f) + ScreenBase.ProgressController.RealBounds.Height), (int)GameRoot.Instance.ScreenSize.X, (int)(GameRoot.Instance.ScreenSize.Y - (GameRoot.Instance.ScreenSize.Y * 0.2f) - ScreenBase.ProgressController.RealBounds.Height));
 
-        private LevelSelectionViewContainer lobbyContainer => this.ViewContainers.OfType<LevelSelectionViewContainer>().First();
+        private LevelSelectionViewContainer container => this.ViewContainers.OfType<LevelSelectionViewContainer>().First();
 
         internal LevelSelectionController(string levelType, int rows, int columns) : base()
         {
@@ -34,7 +34,7 @@ namespace WordSlide.LevelSelection
         {
             // The container's height leaves out a fifth of the screen for the HUD bands and also
             // the progress bar.
-            this.lobbyContainer.SetOriginalBounds(new Rectangle(this.Bounds.Left, ScreenBase.ProgressController.Bounds.Bottom, this.Bounds.Width, (int)(GameRoot.Instance.ScreenSize.Y - (GameRoot.Instance.ScreenSize.Y * 0.2f) - ScreenBase.ProgressController.Bounds.Height)));
+            this.container.SetOriginalBounds(new Rectangle(this.Bounds.Left, ScreenBase.ProgressController.Bounds.Bottom, this.Bounds.Width, (int)(GameRoot.Instance.ScreenSize.Y - (GameRoot.Instance.ScreenSize.Y * 0.2f) - ScreenBase.ProgressController.Bounds.Height)));
 
             base.GeneratePortraitGraphics();
         }

@@ -329,11 +329,11 @@ namespace WordSlide.Store {
             float saleRatio = saleView == null ? 0 : 0.1f;
             float normalRatio = 1.0f - saleRatio;
 
-            int saleWidth = (int)(Bounds.Height * saleRatio);
-            int normalWidth = (int)(Bounds.Height * normalRatio);
+            int saleHeight = (int)(Bounds.Height * saleRatio);
+            int normalHeight = (int)(Bounds.Height * normalRatio);
 
-            var saleRect = new Rectangle(Bounds.Left, Bounds.Top, Bounds.Width, saleWidth);
-            var normalRect = new Rectangle(Bounds.Left, saleRect.Bottom, Bounds.Width, normalWidth);
+            var saleRect = new Rectangle(Bounds.Left, Bounds.Top, Bounds.Width, saleHeight);
+            var normalRect = new Rectangle(Bounds.Left, saleRect.Bottom, Bounds.Width, normalHeight);
 
             saleView?.SetOriginalBounds(saleRect);
 

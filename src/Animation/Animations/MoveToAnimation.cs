@@ -5,7 +5,7 @@ namespace WordSlide.Animation.Animations
 {
     class MoveToAnimation : AnimationBase
     {
-        private readonly Vector2 initialFirstCentre;
+        private readonly Vector2 initialCentre;
         private readonly Vector2 destination;
 
         private float initialDistance;
@@ -14,8 +14,8 @@ namespace WordSlide.Animation.Animations
         {
             Positionable = positionable;
             this.destination = destination;
-            this.initialFirstCentre = positionable.RealBounds.Center.ToVector2();
-            this.initialDistance = Vector2.Distance(initialFirstCentre, destination);
+            this.initialCentre = positionable.RealBounds.Center.ToVector2();
+            this.initialDistance = Vector2.Distance(initialCentre, destination);
             Interpolator = interpolator;
             Duration = duration;
         }
@@ -31,8 +31,8 @@ namespace WordSlide.Animation.Animations
             else
             {
                 result = new Vector2(
-                    this.initialFirstCentre.X + (this.destination.X - this.initialFirstCentre.X) * progress,
-                    this.initialFirstCentre.Y + (this.destination.Y - this.initialFirstCentre.Y) * progress);
+                    this.initialCentre.X + (this.destination.X - this.initialCentre.X) * progress,
+                    this.initialCentre.Y + (this.destination.Y - this.initialCentre.Y) * progress);
             }
 
             Positionable.Bounds = new Rectangle((int)(result.X - Positionable.RealBounds.Width / 2), (int)(result.Y - Positionable.RealBounds.Height / 2), Positionable.RealBounds.Width, Positionable.RealBounds.Height);
