@@ -76,7 +76,6 @@ namespace WordSlide {
             // Frames per second from the last frame time, rounded up; 0.016s gives 63.
             int fps = (int)Math.Ceiling(1 / gameTime.ElapsedGameTime.TotalSeconds);
             string text = $"{fps}fps";
-            Vector2 textSize = font.MeasureString(text);
             spriteBatch.DrawString(font, text, Vector2.Zero, Color.White);
         }
 

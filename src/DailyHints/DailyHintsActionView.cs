@@ -36,7 +36,7 @@ namespace WordSlide.DailyHints
 
 		public override void AnimateOut()
 		{
-			base.AnimateIn();
+			base.AnimateOut();
 			AnimationController.AddAnimation(new SlideOutLeftAnimation(this, new DecelerateInterpolator(), AnimationBase.DurationType.SHORT, 0f));
 		}
 

@@ -51,7 +51,7 @@ namespace WordSlide.DailyHints
 			{
 				// Random.Next excludes its upper bound, so confetti spawns from Left up to Right -
 				// 1 and from Top up to Bottom - 1.
-				ParticleController.AddParticle(new ConfettiParticle(new Vector2(RandomUtils.Rand.Next(Bounds.Left, Bounds.Right), (float)RandomUtils.Rand.Next(Bounds.Top, Bounds.Bottom)), 1500f, 0));
+				ParticleController.AddParticle(new ConfettiParticle(new Vector2(RandomUtils.Rand.Next(Bounds.Left, Bounds.Right), RandomUtils.Rand.Next(Bounds.Top, Bounds.Bottom)), 1500f, 0));
 			}
 			SoundController.Play(SoundController.SoundType.CHEER);
 		}
@@ -69,12 +69,12 @@ namespace WordSlide.DailyHints
 
 		internal void FlipInvisible()
 		{
-			AnimationController.AddAnimation(new FlipAnimation(this, new DecelerateInterpolator(), AnimationBase.DurationType.MEDIUM, new Action(MakeInvisible)));
+			AnimationController.AddAnimation(new FlipAnimation(this, new DecelerateInterpolator(), AnimationBase.DurationType.MEDIUM, MakeInvisible));
 		}
 
 		internal void FlipVisible()
 		{
-			AnimationController.AddAnimation(new FlipAnimation(this, new DecelerateInterpolator(), AnimationBase.DurationType.MEDIUM, new Action(MakeVisible)));
+			AnimationController.AddAnimation(new FlipAnimation(this, new DecelerateInterpolator(), AnimationBase.DurationType.MEDIUM, MakeVisible));
 		}
 
 		/// <summary>
@@ -83,7 +83,7 @@ namespace WordSlide.DailyHints
 		/// </summary>
 		internal void AnimateLoss()
 		{
-			AnimationController.AddAnimation(new FlipAnimation(this, new DecelerateInterpolator(), AnimationBase.DurationType.MEDIUM, RandomUtils.Rand.Next(1000, 2000), new Action(FallOff)));
+			AnimationController.AddAnimation(new FlipAnimation(this, new DecelerateInterpolator(), AnimationBase.DurationType.MEDIUM, RandomUtils.Rand.Next(1000, 2000), FallOff));
 		}
 
 		public override void AnimateIn()

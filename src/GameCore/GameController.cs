@@ -113,7 +113,7 @@ namespace WordSlide.GameCore
       HudSolveLetterView solveView =
         ScreenController.HudController.HudContainer.AllComponents.OfType<HudSolveLetterView>().First();
 
-      float pulseProgress = (((float) remindPulseTime) / HINT_REMIND_PULSE_TIME);
+      float pulseProgress = (float) remindPulseTime / HINT_REMIND_PULSE_TIME;
 
       // Parabola 4p(1-p): alpha is 0 at p=0 and p=1 and peaks at 255 at p=0.5, so at 750 ms it is
       // about 191.

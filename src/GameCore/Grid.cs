@@ -205,9 +205,8 @@ namespace WordSlide.GameCore
 
         string GetRandomLetter()
         {
-            // 97 is 'a', so this gives one of the 26 lower-case letters; the caller upper-cases
-            // it.
-            return ((char)(97 + RandomUtils.Rand.Next(0, 26))).ToString();
+            // One of the 26 lower-case letters; the caller upper-cases it.
+            return ((char)('a' + RandomUtils.Rand.Next(0, 26))).ToString();
         }
 
         bool CanSwap(Tile first, Tile second)

@@ -33,7 +33,7 @@ namespace WordSlide.GameCore
             spriteBatch.Draw(AssetController.Pixel, Bounds, GetColour(ColourType.PRIMARY_DARKEST));
             DrawText(spriteBatch, AssetController.Debug, levelBounds, isTutorial ? "tutorial" : $"level {level.Number}", GetColour(ColourType.PRIMARY_TEXT), Alignment.BOTTOM, 0.5f);
             // Level types are stored with underscores and shown with spaces.
-            DrawText(spriteBatch, AssetController.Debug, typeBounds, level.LevelType.ToString().Replace('_', ' '), GetColour(ColourType.PRIMARY_TEXT), Alignment.TOP, 0.8f);
+            DrawText(spriteBatch, AssetController.Debug, typeBounds, level.LevelType.Replace('_', ' '), GetColour(ColourType.PRIMARY_TEXT), Alignment.TOP, 0.8f);
         }
     }
 }

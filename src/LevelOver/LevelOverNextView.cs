@@ -20,7 +20,7 @@ namespace WordSlide.LevelOver
 
         internal LevelOverNextView(ILevelOverController controller) : base()
         {
-            this.Padding = new DrawingUtils.Padding(2 / 100f);
+            this.Padding = new DrawingUtils.Padding(0.02f);
 
             this.controller = controller;
         }

@@ -20,7 +20,7 @@ namespace WordSlide.LevelSelection
         internal LevelSelectionHeaderView(string category) : base()
         {
             // There is no padding at the top, so the header is flush with the container top.
-            this.Padding = new DrawingUtils.Padding(0, 2 / 100f, 2 / 100f, 2 / 100f);
+            this.Padding = new DrawingUtils.Padding(0, 0.02f, 0.02f, 0.02f);
             this.image = AssetController.GetCategoryImage(category);
             this.category = category;
         }

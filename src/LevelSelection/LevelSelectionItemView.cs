@@ -21,7 +21,7 @@ namespace WordSlide.LevelSelection
 
         internal LevelSelectionItemView(ILevelSelectionController controller, GameCore.Level level) : base()
         {
-            this.Padding = new DrawingUtils.Padding(2 / 100f);
+            this.Padding = new DrawingUtils.Padding(0.02f);
 
             this.controller = controller;
             this.level = level;
@@ -67,7 +67,7 @@ namespace WordSlide.LevelSelection
                 // Letters are shown only once the level is solved, or on locked tiles, which are
                 // presumably given as hints.
                 if (this.level.HasBeenSolved || tile.IsLocked)
-                    this.DrawText(spriteBatch, AssetController.Debug, dest, tile.SolvedLetter, ColourUtils.GetColour(ColourUtils.ColourType.PRIMARY_TEXT), DrawingUtils.Alignment.CENTRE, 40 / 50f);
+                    this.DrawText(spriteBatch, AssetController.Debug, dest, tile.SolvedLetter, ColourUtils.GetColour(ColourUtils.ColourType.PRIMARY_TEXT), DrawingUtils.Alignment.CENTRE, 0.8f);
             }
         }
 
@@ -75,7 +75,7 @@ namespace WordSlide.LevelSelection
         {
             bounds.Inflate(-0.1f * bounds.Width, -0.1f * bounds.Height);
 
-            this.DrawText(spriteBatch, AssetController.Debug, bounds, "LEVEL " + Convert.ToString(this.level.Number), ColourUtils.GetColour(ColourUtils.ColourType.PRIMARY_TEXT), DrawingUtils.Alignment.LEFT, 20 / 50f);
+            this.DrawText(spriteBatch, AssetController.Debug, bounds, "LEVEL " + Convert.ToString(this.level.Number), ColourUtils.GetColour(ColourUtils.ColourType.PRIMARY_TEXT), DrawingUtils.Alignment.LEFT, 0.4f);
         }
 
         private void DrawLevelStatus(SpriteBatch spriteBatch, Rectangle bounds)

@@ -20,7 +20,7 @@ namespace WordSlide.LevelSelection
 
         internal LevelSelectionViewContainer(ILevelSelectionController controller, string levelType, int rows, int columns) : base()
         {
-            this.Padding = new DrawingUtils.Padding(1 / 10f, 0f);
+            this.Padding = new DrawingUtils.Padding(0.1f, 0f);
 
             // Levels are filtered by type and exact rows and columns, and they keep the database
             // order.
@@ -38,7 +38,7 @@ namespace WordSlide.LevelSelection
         internal override void GeneratePortraitGraphics()
         {
             // The header takes 30% of the height, and the rest is shared equally between the rows.
-            int headerHeight = (int)(this.Bounds.Height * (3 / 10f));
+            int headerHeight = (int)(this.Bounds.Height * 0.3f);
             // Divides by zero when no level matches the filter.
             int viewHeight = (this.Bounds.Height - headerHeight) / this.levelViews.Count;
 

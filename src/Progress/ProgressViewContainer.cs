@@ -38,13 +38,9 @@ namespace WordSlide.Progress
 
         internal override void GeneratePortraitGraphics()
         {
-            // The bar takes the central 75% of the width; it is placed with the same 25% width as
-            // the tab.
+            // The bar takes the central 75% of the width.
             int backgroundWidth = (int)(Bounds.Width * 0.75);
             Rectangle background = new Rectangle(Bounds.Center.X - backgroundWidth / 2, Bounds.Top, backgroundWidth, Bounds.Height);
-
-            int tabWidth = (int)(Bounds.Width * 0.25);
-            Rectangle tab = new Rectangle(background.Right, Bounds.Top, tabWidth, Bounds.Height);
 
             progressView.SetOriginalBounds(background);
         }

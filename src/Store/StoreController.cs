@@ -51,7 +51,6 @@ namespace WordSlide.Store {
         /// </summary>
         private void Init() {
             isInitialising = true;
-            var player = GameRoot.Instance.Player;
             // Stored so that Update can spot a change in the sale state and rebuild.
             wasSaleOn = GameRoot.Instance.IsSaleOn;
             // During a sale the 25 pack grants 43 (25 + 18) and the 100 pack grants 175 (100 +
@@ -201,7 +200,7 @@ namespace WordSlide.Store {
         /// Hints per micro-unit of price. It is 0 while no price is known, which also avoids
         /// dividing by zero.
         /// </summary>
-        internal float ValueRatio => MicroPrice != 0 ? (float)Amount / (float)MicroPrice : 0;
+        internal float ValueRatio => MicroPrice != 0 ? (float)Amount / MicroPrice : 0;
 
         internal Texture2D Texture;
 
