@@ -10,7 +10,7 @@ namespace WordSlide {
         /// Defaults to the full screen width with a 10% band cut from top and bottom; on a
         /// 1000px-tall screen that is Y=100, height 800.
         /// </summary>
-        public virtual Microsoft.Xna.Framework.Rectangle Bounds { get; set; } = new Microsoft.Xna.Framework.Rectangle(0, (int)(GameRoot.Instance.ScreenSize.Y * 0.1f), (int)GameRoot.Instance.ScreenSize.X, (int)(GameRoot.Instance.ScreenSize.Y - GameRoot.Instance.ScreenSize.Y * (2 * 0.1f)));
+        public virtual Microsoft.Xna.Framework.Rectangle Bounds { get; set; } = new Microsoft.Xna.Framework.Rectangle(0, (int)(GameRoot.Instance.ScreenSize.Y * Hud.HudController.PANEL_HEIGHT), (int)GameRoot.Instance.ScreenSize.X, (int)(GameRoot.Instance.ScreenSize.Y - GameRoot.Instance.ScreenSize.Y * Hud.HudController.TOTAL_HEIGHT));
         public Microsoft.Xna.Framework.Rectangle OriginalBounds { get; set; }
         public Microsoft.Xna.Framework.Rectangle RealBounds { get; set; }
         public Utils.DrawingUtils.Padding Padding { get; set; }

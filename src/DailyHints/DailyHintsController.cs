@@ -6,6 +6,7 @@ using WordSlide.Animation;
 using WordSlide.Animation.Animations;
 using WordSlide.Animation.Interpolators;
 using WordSlide.Content;
+using WordSlide.Hud;
 using WordSlide.Particles;
 using WordSlide.Screen;
 using WordSlide.Sound;
@@ -15,7 +16,7 @@ namespace WordSlide.DailyHints {
 	class DailyHintsController : ControllerBase, IDailyHintsController {
 		const int TOTAL_SWAP_COUNT = 20;
 
-		public override Rectangle Bounds { get; set; } = new Rectangle(0, ScreenBase.ProgressController.Bounds.Bottom, (int) GameRoot.Instance.ScreenSize.X, (int) (GameRoot.Instance.ScreenSize.Y - GameRoot.Instance.ScreenSize.Y * 0.2f - ScreenBase.ProgressController.Bounds.Height));
+		public override Rectangle Bounds { get; set; } = new Rectangle(0, ScreenBase.ProgressController.Bounds.Bottom, (int) GameRoot.Instance.ScreenSize.X, (int) (GameRoot.Instance.ScreenSize.Y - GameRoot.Instance.ScreenSize.Y * HudController.TOTAL_HEIGHT - ScreenBase.ProgressController.Bounds.Height));
 
 		bool isAnimating;
 		bool hasFlipped;

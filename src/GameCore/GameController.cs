@@ -40,7 +40,7 @@ namespace WordSlide.GameCore
     /// Fills the width from under the progress bar down to 80% of the screen height, so the bottom
     /// fifth stays clear for the HUD panel.
     /// </summary>
-    public override Rectangle Bounds { get; set; } = new Rectangle(0, ScreenBase.ProgressController.Bounds.Bottom, (int) GameRoot.Instance.ScreenSize.X, (int)(GameRoot.Instance.ScreenSize.Y-GameRoot.Instance.ScreenSize.Y*0.2f-ScreenBase.ProgressController.Bounds.Height));
+    public override Rectangle Bounds { get; set; } = new Rectangle(0, ScreenBase.ProgressController.Bounds.Bottom, (int) GameRoot.Instance.ScreenSize.X, (int)(GameRoot.Instance.ScreenSize.Y-GameRoot.Instance.ScreenSize.Y*HudController.TOTAL_HEIGHT-ScreenBase.ProgressController.Bounds.Height));
 
     private Grid grid
     {

@@ -11,7 +11,7 @@ namespace WordSlide.Home
     /// </summary>
     class HomeController : ControllerBase, IHomeController
     {
-        public override Rectangle Bounds { get; set; } = new Rectangle(0, Screen.ScreenBase.ProgressController.Bounds.Bottom, (int)GameRoot.Instance.ScreenSize.X, (int)(GameRoot.Instance.ScreenSize.Y - GameRoot.Instance.ScreenSize.Y * 0.1f - Screen.ScreenBase.ProgressController.Bounds.Height));
+        public override Rectangle Bounds { get; set; } = new Rectangle(0, Screen.ScreenBase.ProgressController.Bounds.Bottom, (int)GameRoot.Instance.ScreenSize.X, (int)(GameRoot.Instance.ScreenSize.Y - GameRoot.Instance.ScreenSize.Y * Hud.HudController.PANEL_HEIGHT - Screen.ScreenBase.ProgressController.Bounds.Height));
 
         private HomeViewContainer homeViewContainer => ViewContainers.OfType<HomeViewContainer>().First();
 

@@ -21,7 +21,7 @@ namespace WordSlide.LevelSelection
         /// <summary>
         /// The top sits below a tenth of the screen plus the progress bar.
         /// </summary>
-        public override Rectangle Bounds { get; set; } = new Rectangle(0, (int)((GameRoot.Instance.ScreenSize.Y * 0.1f) + ScreenBase.ProgressController.RealBounds.Height), (int)GameRoot.Instance.ScreenSize.X, (int)(GameRoot.Instance.ScreenSize.Y - (GameRoot.Instance.ScreenSize.Y * 0.2f) - ScreenBase.ProgressController.RealBounds.Height));
+        public override Rectangle Bounds { get; set; } = new Rectangle(0, (int)((GameRoot.Instance.ScreenSize.Y * HudController.PANEL_HEIGHT) + ScreenBase.ProgressController.RealBounds.Height), (int)GameRoot.Instance.ScreenSize.X, (int)(GameRoot.Instance.ScreenSize.Y - (GameRoot.Instance.ScreenSize.Y * HudController.TOTAL_HEIGHT) - ScreenBase.ProgressController.RealBounds.Height));
 
         private LevelSelectionViewContainer container => this.ViewContainers.OfType<LevelSelectionViewContainer>().First();
 
@@ -34,7 +34,7 @@ namespace WordSlide.LevelSelection
         {
             // The container's height leaves out a fifth of the screen for the HUD bands and also
             // the progress bar.
-            this.container.SetOriginalBounds(new Rectangle(this.Bounds.Left, ScreenBase.ProgressController.Bounds.Bottom, this.Bounds.Width, (int)(GameRoot.Instance.ScreenSize.Y - (GameRoot.Instance.ScreenSize.Y * 0.2f) - ScreenBase.ProgressController.Bounds.Height)));
+            this.container.SetOriginalBounds(new Rectangle(this.Bounds.Left, ScreenBase.ProgressController.Bounds.Bottom, this.Bounds.Width, (int)(GameRoot.Instance.ScreenSize.Y - (GameRoot.Instance.ScreenSize.Y * HudController.TOTAL_HEIGHT) - ScreenBase.ProgressController.Bounds.Height)));
 
             base.GeneratePortraitGraphics();
         }

@@ -12,7 +12,7 @@ namespace WordSlide.Progress
         /// Starts 10% down the screen and is 5% of the screen height tall; HomeController sizes
         /// itself from these bounds.
         /// </summary>
-        public override Rectangle Bounds { get; set; } = new Rectangle(0, (int)(0.1f * GameRoot.Instance.ScreenSize.Y), (int)GameRoot.Instance.ScreenSize.X, (int)(PROGRESS_HEIGHT * GameRoot.Instance.ScreenSize.Y));
+        public override Rectangle Bounds { get; set; } = new Rectangle(0, (int)(Hud.HudController.PANEL_HEIGHT * GameRoot.Instance.ScreenSize.Y), (int)GameRoot.Instance.ScreenSize.X, (int)(PROGRESS_HEIGHT * GameRoot.Instance.ScreenSize.Y));
 
         internal const float PROGRESS_HEIGHT = 0.05f;
 

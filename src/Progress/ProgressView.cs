@@ -6,6 +6,7 @@ using WordSlide.Animation;
 using WordSlide.Animation.Animations;
 using WordSlide.Animation.Interpolators;
 using WordSlide.Content;
+using WordSlide.Data;
 using WordSlide.Particles;
 using WordSlide.Screen;
 
@@ -64,10 +65,10 @@ namespace WordSlide.Progress
 
         private void DrawSeperators(SpriteBatch spriteBatch)
         {
-            // Nineteen lines split the bar into twenty equal steps.
-            for (int i = 1 ; i < 20 ; i++)
+            // The lines split the bar into one equal step per word towards the free hint.
+            for (int i = 1 ; i < Player.WORD_COUNT_BEFORE_FREE_HINT ; i++)
             {
-                int xPos = Bounds.Left + (int)(i * ((float)Bounds.Width / 20));
+                int xPos = Bounds.Left + (int)(i * ((float)Bounds.Width / Player.WORD_COUNT_BEFORE_FREE_HINT));
                 int height = (int)(Bounds.Height * BAR_HEIGHT_RATIO);
                 int top = Bounds.Center.Y - height / 2;
                 DrawingUtils.DrawLine(spriteBatch, new Vector2(xPos, top), new Vector2(xPos, top + height), ColourUtils.GetColour(ColourUtils.ColourType.PRIMARY), 2);

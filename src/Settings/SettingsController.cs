@@ -17,7 +17,7 @@ namespace WordSlide.Settings
     /// </summary>
     class SettingsController : ControllerBase, ISettingsController, IHudController
     {
-        public override Rectangle Bounds { get; set; } = new Rectangle(0, ScreenBase.ProgressController.Bounds.Bottom, (int)GameRoot.Instance.ScreenSize.X, (int)(GameRoot.Instance.ScreenSize.Y - GameRoot.Instance.ScreenSize.Y * 0.2f - ScreenBase.ProgressController.Bounds.Height));
+        public override Rectangle Bounds { get; set; } = new Rectangle(0, ScreenBase.ProgressController.Bounds.Bottom, (int)GameRoot.Instance.ScreenSize.X, (int)(GameRoot.Instance.ScreenSize.Y - GameRoot.Instance.ScreenSize.Y * HudController.TOTAL_HEIGHT - ScreenBase.ProgressController.Bounds.Height));
 
         private SettingsViewContainer container => ViewContainers.OfType<SettingsViewContainer>().First();
 

@@ -38,7 +38,7 @@ namespace WordSlide.Tutorial
 
         public override Rectangle Bounds { get; set; } = new Rectangle(0, ScreenBase.ProgressController.Bounds.Bottom,
             (int)GameRoot.Instance.ScreenSize.X,
-            (int)(GameRoot.Instance.ScreenSize.Y - GameRoot.Instance.ScreenSize.Y * .2f - ScreenBase.ProgressController.Bounds.Height)
+            (int)(GameRoot.Instance.ScreenSize.Y - GameRoot.Instance.ScreenSize.Y * HudController.TOTAL_HEIGHT - ScreenBase.ProgressController.Bounds.Height)
         );
 
         internal Level Level;
