@@ -36,12 +36,12 @@ namespace WordSlide.Android
 			MakeFullscreen();
 
 			// Create our OpenGL view, and display it
-		 	var g = new GameRoot(this);
-			var view = (View)g.Services.GetService(typeof(View));
+		 	var game = new GameRoot(this);
+			var view = (View)game.Services.GetService(typeof(View));
 			view.SystemUiVisibilityChange += OnSystemUiVisibilityChange;
             SetContentView(view);
 
-            g.Run();
+            game.Run();
 
             
 
